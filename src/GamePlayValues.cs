@@ -14,5 +14,7 @@ public class GamePlayValues : MonoBehaviour {
 	public static bool isGamePaused;
 	public static bool islevelCompleted;
 	public static bool isLevelFailed;
+	// Enemies left in the level, written by GameController every frame.
+	public static int totalEnemies;
 
 }

@@ -27,8 +27,8 @@ public class TimerController : MonoBehaviour {
 			EnemyRemainingText.gameObject.SetActive (false);
 		}
 		timerText.text = "Time Remaining "+ minuites +" : " + secondsRemaining;
-		EnemyRemainingText.text = "Enemies Remaining : " + MyGamePlayValues.totalEnemies;
-		Debug.Log ("Enemies Remianign " + MyGamePlayValues.totalEnemies);
+		EnemyRemainingText.text = "Enemies Remaining : " + GamePlayValues.totalEnemies;
+		Debug.Log ("Enemies Remianign " + GamePlayValues.totalEnemies);
 	}
 	void secondsTimeRemaining()
 	{

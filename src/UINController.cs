@@ -190,7 +190,7 @@ public class UINController : MonoBehaviour {
 		GameController.CurrEnemyNumber = 0;
 		GameController.PrevEnemyNumber = 0;
 		// Reset to -1 before the next level is loaded.
-		MyGamePlayValues.totalEnemies = -1;
+		GamePlayValues.totalEnemies = -1;
 		Debug.Log ("");
 		isMessageShown = false;
 		GamePlayValues.isGamePaused = false;
