@@ -14,9 +14,9 @@ public class DestroyEnemy1 : MonoBehaviour {
 	void FixedUpdate()
 	{
 		Debug.Log ("gameObject : " + gameobject.name);
-		// In FixedUpdate, deltaTime is the fixed step. At 0.02, t is 0.2, about 72 degrees each
-		// step. This overwrites any Rotate made on a hit.
-		gameobject.transform.localRotation = Quaternion.Slerp(Quaternion.Euler (90, 0, 0), Quaternion.Euler (0, 0, 0), Time.deltaTime * 10);
+		// In FixedUpdate, deltaTime is the fixed step. At 0.02, t is 0.2: each step takes a fifth
+		// of the way from the handle's own rotation to upright, so a hit's fall eases back up.
+		gameobject.transform.localRotation = Quaternion.Slerp(gameobject.transform.localRotation, Quaternion.Euler (0, 0, 0), Time.deltaTime * 10);
 	}
 	IEnumerator WaitAndPrint(float waitTime) {
 		yield return new WaitForSeconds(waitTime);
