@@ -67,12 +67,12 @@ public static class Program
 		foreach (var o in Engine.objects.FindAll(o => o.activeInHierarchy))
 		{
 			string line = Path(o.transform);
-			if (o.GetComponent<Text>() != null)
-				line += " \"" + o.GetComponent<Text>().text + "\"";
+			if (o.GetComponent<Text>() is Text text)
+				line += " \"" + text.text + "\"";
 			if (o.GetComponent<Button>() is { interactable: false })
 				line += " not interactable";
-			if (o.GetComponent<Image>()?.overrideSprite != null)
-				line += " sprite " + o.GetComponent<Image>().overrideSprite.name;
+			if (o.GetComponent<Image>()?.overrideSprite is Sprite sprite)
+				line += " sprite " + sprite.name;
 			if (o.animation?.playing != null)
 				line += " playing " + o.animation.playing;
 			int angle = (int)Math.Round(2 * Math.Acos(Math.Min(1, Math.Abs(o.transform.rotation.w))) * 180 / Math.PI);
