@@ -25,6 +25,8 @@ public class TimerController : MonoBehaviour {
 			GamePlayValues.isLevelFailed = true;
 			timerText.gameObject.SetActive(false);
 			EnemyRemainingText.gameObject.SetActive (false);
+			// Stops here, so a restart or respawn that clears the flag isn't undone before the reload.
+			enabled = false;
 		}
 		timerText.text = "Time Remaining "+ minuites +" : " + secondsRemaining;
 		EnemyRemainingText.text = "Enemies Remaining : " + GamePlayValues.totalEnemies;

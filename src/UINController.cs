@@ -219,7 +219,10 @@ public class UINController : MonoBehaviour {
 
         GameController.CurrEnemyNumber = 0;
         GameController.PrevEnemyNumber = 0;
-        // Reloads the scene without clearing the overlay flags or time scale.
+        // The overlay flags are static: cleared, so the reloaded scene starts in play.
+        GamePlayValues.isGamePaused = false;
+		GamePlayValues.islevelCompleted = false;
+		GamePlayValues.isLevelFailed = false;
         Application.LoadLevel(Application.loadedLevel);
 	}
 }

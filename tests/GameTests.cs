@@ -126,6 +126,9 @@ public class GameTests
 		Assert.Contains("LevelFailed/Score \"7\"", shown);
 		Assert.DoesNotContain(shown, line => line.Contains("Remaining"));
 		Assert.Equal(0, Time.timeScale);
+		Play("click UI OnRespawnClick", "wait 1");
+		Assert.False(GamePlayValues.isLevelFailed || Active("LevelFailed"));
+		Assert.Contains("GamePlay/TimeRemaining \"Time Remaining 0 : 59\"", Show());
 	}
 
 	[Fact]
@@ -207,9 +210,11 @@ public class GameTests
 		Play("click UI OnResumeClick", "wait 2");
 		Assert.False(Active("GamePaused"));
 		Assert.True(timer.secondsRemaining < seconds);
-		Play("shoot Enemy1", "click UI OnRespawnClick");
+		Play("shoot Enemy1", "click UI OnPauseClick", "wait 0.1", "click UI OnRespawnClick", "wait 0.1");
 		Assert.Equal("Level2", Loaded);
 		Assert.Equal(0, GameController.CurrEnemyNumber);
+		Assert.False(GamePlayValues.isGamePaused || Active("GamePaused"));
+		Assert.Equal(1, Time.timeScale);
 		Assert.NotSame(timer, GameObject.Find("Timer").GetComponent<TimerController>());
 		Play("click UI OnPauseClick", "wait 0.1", "click UI OnRestartClick", "wait 0.1");
 		Assert.Equal("Level2", Loaded);
