@@ -6,14 +6,14 @@ public class DestroyEnemy : MonoBehaviour {
 	public GameObject gameobject;
 	private Transform from, to;
 	private float rotationoffset = 0.01f;
-	private bool flag1;
+	private bool isKnockedDown;
 	private float speed = 20;
 	void Start () {
 		// The coroutine runs to its first yield inside StartCoroutine, so hoMove is disabled at
 		// once and turned back on after 9 seconds.
 		StartCoroutine (WaitForHomove(9));
-		flag1 = false;
-		Debug.Log ("Start "+flag1);
+		isKnockedDown = false;
+		Debug.Log ("Start "+isKnockedDown);
 	}
 
 	IEnumerator WaitForHomove(float waitTime){
@@ -25,17 +25,17 @@ public class DestroyEnemy : MonoBehaviour {
 	void FixedUpdate()
 	{
 		// rotation.x is a quaternion component, not degrees. The enemy turns back upright while it
-		// is above zero and flag1 is clear.
-		if (gameobject.transform.rotation.x>0 && flag1!=true) {
-			Debug.Log ("flag1 :  "+flag1);
+		// is above zero and isKnockedDown is clear.
+		if (gameobject.transform.rotation.x>0 && isKnockedDown!=true) {
+			Debug.Log ("isKnockedDown :  "+isKnockedDown);
 			gameobject.transform.Rotate(-Vector3.right*speed*Time.deltaTime);
 		}
 	}
 	IEnumerator WaitAndPrint(float waitTime) {
-		// While flag1 is set, FixedUpdate leaves a fallen enemy lying down. Clearing it after
+		// While isKnockedDown is set, FixedUpdate leaves a fallen enemy lying down. Clearing it after
 		// waitTime lets it rise.
-		flag1 = true;
-		Debug.Log(flag1);
+		isKnockedDown = true;
+		Debug.Log(isKnockedDown);
 		yield return null;
 		yield return null;
 		yield return null;
@@ -44,11 +44,11 @@ public class DestroyEnemy : MonoBehaviour {
 		yield return null;
 		yield return null;
 		yield return null;
-		Debug.Log(flag1);
+		Debug.Log(isKnockedDown);
 			
 		yield return new WaitForSeconds(waitTime);
 		print("Rise Up ");
-		flag1 = false;
+		isKnockedDown = false;
 	}
 	private void OnCollisionEnter(Collision col)
 	{
